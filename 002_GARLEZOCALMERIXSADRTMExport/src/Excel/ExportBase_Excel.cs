@@ -1,0 +1,58 @@
+using GARLEZO.CALMERIX.SAD_RTM.DB;
+using GARLEZO.CALMERIX.SAD_RTM.GlobalHelper;
+using Microsoft.Office.Interop.Excel;
+using System;
+using System.Collections.Generic;
+
+namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
+{
+    /// <summary>
+    /// Shared save and merge steps for the spreadsheet layouts.
+    /// </summary>
+    public abstract class ExportBase_Excel : IExport_Excel
+    {
+        public static object G_MisValue = System.Reflection.Missing.Value;
+
+        public abstract void OutputToExcel(List<SpDetection_Model_DB> spDetList, string title, string fileFullName);
+
+        /// <summary>
+        /// Saves the active workbook, then releases and closes the spreadsheet application, so the
+        /// passed objects cannot be used afterwards.
+        /// </summary>
+        protected void SaveToLocal(Application excelApp, Workbook workBook, Worksheet workSheet, string fileFullName)
+        {
+            string dir = System.IO.Path.GetDirectoryName(fileFullName);
+            // The parent folder is created first because SaveAs does not create missing folders.
+            if (!System.IO.Directory.Exists(dir)) System.IO.Directory.CreateDirectory(dir);
+
+            // Alerts are turned off before saving so that an existing file is overwritten without
+            // a prompt blocking the export.
+            excelApp.DisplayAlerts = false;
+            excelApp.ActiveWorkbook.SaveAs(fileFullName, G_MisValue, G_MisValue, G_MisValue, G_MisValue, G_MisValue, XlSaveAsAccessMode.xlExclusive, G_MisValue, G_MisValue, G_MisValue, G_MisValue, G_MisValue);
+            excelApp.AlertBeforeOverwriting = false;
+
+            // The sheet and the workbook are released before Quit, and the application object
+            // last, so that no COM reference still holds the process open.
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(workSheet);
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(workBook);
+            excelApp.Quit();
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+            System.GC.Collect();
+            ExcelHelper.Kill(excelApp.Hwnd);
+        }
+
+        /// <summary>
+        /// Merges the range, gives it a border and puts one value into the merged cell.
+        /// </summary>
+        protected void MergeCells(Range mergeRange, object objVlaue)
+        {
+            // Merging cells that already hold several values would raise a prompt; alerts are
+            // turned back on afterwards, whatever they were before.
+            mergeRange.Application.DisplayAlerts = false;
+            mergeRange.Merge(System.Reflection.Missing.Value);
+            mergeRange.Borders.LineStyle = 1;
+            mergeRange.Value2 = objVlaue;
+            mergeRange.Application.DisplayAlerts = true;
+        }
+    }
+}
