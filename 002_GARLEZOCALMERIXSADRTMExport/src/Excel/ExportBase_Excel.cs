@@ -42,6 +42,28 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
         }
 
         /// <summary>
+        /// Writes a workbook: row 1 the title merged across the headers' width, row 2 the headers,
+        /// from row 3 the data block in one assignment; then saves it through SaveToLocal.
+        /// </summary>
+        protected void WriteToExcel(string[] headers, object[,] data, string title, string fileFullName)
+        {
+            Application excelApp = new Application();
+            Workbook workBook = excelApp.Workbooks.Add(G_MisValue);
+            Worksheet workSheet = (Worksheet)workBook.ActiveSheet;
+
+            //标题
+            MergeCells(workSheet.Range[workSheet.Cells[1, 1], workSheet.Cells[1, headers.Length]], title);
+            //表头
+            for (int n = 0; n < headers.Length; n++) workSheet.Cells[2, n + 1].Value2 = headers[n];
+            //数据
+            int rowsCount = data.GetLength(0);
+            if (rowsCount > 0)
+                workSheet.Range[workSheet.Cells[3, 1], workSheet.Cells[2 + rowsCount, headers.Length]].Value2 = data;
+
+            SaveToLocal(excelApp, workBook, workSheet, fileFullName);
+        }
+
+        /// <summary>
         /// Merges the range, gives it a border and puts one value into the merged cell.
         /// </summary>
         protected void MergeCells(Range mergeRange, object objVlaue)

@@ -1,3 +1,4 @@
+using GARLEZO.CALMERIX.SAD_RTM.Common.Const;
 using GARLEZO.CALMERIX.SAD_RTM.DB;
 using GARLEZO.CALMERIX.SAD_RTM.GlobalHelper;
 using Microsoft.Office.Interop.Excel;
@@ -9,6 +10,9 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
 {
     public partial class Export_Excel_IXMETIX : ExportBase_Excel
     {
+        public override void OutputToExcel(List<SpDetection_Model_DB> spDetList, string title, string fileFullName)
+            => WriteToExcel(ExcelConst.G_ExcelHeader_IXMETIX, GetData(spDetList), title, fileFullName);
+
         /// <summary>
         /// Builds a rows-by-19 block, one row per record, so the whole block can be written to the
         /// sheet in one assignment. This layout groups all reference L*a*b* values, then all
@@ -47,7 +51,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
                 //色差b*
                 o[i, 11] = spDetList[i].Color_B_Del;
                 //色差*
-                o[i, 12] = Math.Pow(spDetList[i].Color_L_Del, 2) + Math.Pow(spDetList[i].Color_A_Del, 2) + Math.Pow(spDetList[i].Color_B_Del, 2);
+                o[i, 12] = Math.Sqrt(Math.Pow(spDetList[i].Color_L_Del, 2) + Math.Pow(spDetList[i].Color_A_Del, 2) + Math.Pow(spDetList[i].Color_B_Del, 2));
                 //色差De94
                 o[i, 13] = spDetList[i].Color_DE94_Actual;
                 //光泽度 标准

@@ -10,6 +10,9 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
 {
     public partial class Export_Excel_Stand : ExportBase_Excel
     {
+        public override void OutputToExcel(List<SpDetection_Model_DB> spDetList, string title, string fileFullName)
+            => WriteToExcel(ExcelConst.G_ExcelHeader_Stand, GetData(spDetList), title, fileFullName);
+
         /// <summary>
         /// Builds a rows-by-20 block, one row per record, so it can be written to the sheet in one
         /// assignment. For each of L*, a*, b*, ΔE94 and gloss, this layout puts the reference,

@@ -280,21 +280,19 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         /// <returns>SQLiteDataReader</returns>
         public static SQLiteDataReader ExecuteReader(string strSQL)
         {
-            using (SQLiteConnection connection = new SQLiteConnection(G_ConnectionString))
+            // The connection stays open for the reader; closing the reader closes it.
+            SQLiteConnection connection = new SQLiteConnection(G_ConnectionString);
+            SQLiteCommand cmd = new SQLiteCommand(strSQL, connection);
+            try
             {
-                using (SQLiteCommand cmd = new SQLiteCommand(strSQL, connection))
-                {
-                    try
-                    {
-                        connection.Open();
-                        SQLiteDataReader myReader = cmd.ExecuteReader();
-                        return myReader;
-                    }
-                    catch
-                    {
-                        return null;
-                    }
-                }
+                connection.Open();
+                SQLiteDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                return myReader;
+            }
+            catch
+            {
+                connection.Close();
+                return null;
             }
         }
 
@@ -467,21 +465,19 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         /// <returns>SQLiteDataReader</returns>
         public static SQLiteDataReader ExecuteReader(string SQLString, params SQLiteParameter[] cmdParms)
         {
-            using (SQLiteConnection connection = new SQLiteConnection(G_ConnectionString))
+            // The connection stays open for the reader; closing the reader closes it.
+            SQLiteConnection connection = new SQLiteConnection(G_ConnectionString);
+            SQLiteCommand cmd = new SQLiteCommand();
+            try
             {
-                using (SQLiteCommand cmd = new SQLiteCommand())
-                {
-                    try
-                    {
-                        PrepareCommand(cmd, connection, null, SQLString, cmdParms);
-                        SQLiteDataReader myReader = cmd.ExecuteReader();
-                        cmd.Parameters.Clear();
-                        return myReader;
-                    }
-                    catch (SQLiteException)
-                    {
-                    }
-                }
+                PrepareCommand(cmd, connection, null, SQLString, cmdParms);
+                SQLiteDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                cmd.Parameters.Clear();
+                return myReader;
+            }
+            catch (SQLiteException)
+            {
+                connection.Close();
             }
             return null;
         }

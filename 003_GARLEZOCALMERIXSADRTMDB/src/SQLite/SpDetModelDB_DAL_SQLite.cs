@@ -164,7 +164,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
             }
             else
             {
-                return Convert.ToInt32(obj) == 1;
+                return Convert.ToInt32(obj) > 0;
             }
         }
         #endregion
