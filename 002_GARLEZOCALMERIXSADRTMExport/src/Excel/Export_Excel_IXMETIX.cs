@@ -10,6 +10,9 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
 {
     public partial class Export_Excel_IXMETIX : ExportBase_Excel
     {
+        /// <summary>
+        /// Writes the records in this layout, 19 columns wide, under the title and the headers.
+        /// </summary>
         public override void OutputToExcel(List<SpDetection_Model_DB> spDetList, string title, string fileFullName)
             => WriteToExcel(ExcelConst.G_ExcelHeader_IXMETIX, GetData(spDetList), title, fileFullName);
 
