@@ -22,10 +22,12 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB
                     {
                         if (_instance == null)
                         {
-                            _instance = new DBManager();
-                            // Runs only once, when the first manager is created, so the database
-                            // check is not repeated on later accesses.
-                            _instance.DetModelDB_BLL.CheckDBExist();//检查数据库是否存在
+                            DBManager manager = new DBManager();
+                            // Runs when the first manager is created and before it is published, so
+                            // no caller sees an unchecked database and a failed check runs again on
+                            // the next access.
+                            manager.DetModelDB_BLL.CheckDBExist();//检查数据库是否存在
+                            _instance = manager;
                         }
                     }
                 }

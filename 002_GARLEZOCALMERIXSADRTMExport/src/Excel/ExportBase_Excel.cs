@@ -28,17 +28,24 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
             // Alerts are turned off before saving so that an existing file is overwritten without
             // a prompt blocking the export.
             excelApp.DisplayAlerts = false;
-            excelApp.ActiveWorkbook.SaveAs(fileFullName, G_MisValue, G_MisValue, G_MisValue, G_MisValue, G_MisValue, XlSaveAsAccessMode.xlExclusive, G_MisValue, G_MisValue, G_MisValue, G_MisValue, G_MisValue);
-            excelApp.AlertBeforeOverwriting = false;
-
-            // The sheet and the workbook are released before Quit, and the application object
-            // last, so that no COM reference still holds the process open.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(workSheet);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(workBook);
-            excelApp.Quit();
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
-            System.GC.Collect();
-            ExcelHelper.Kill(excelApp.Hwnd);
+            // The window handle is read while the application object is still usable.
+            int hwnd = excelApp.Hwnd;
+            try
+            {
+                excelApp.ActiveWorkbook.SaveAs(fileFullName, G_MisValue, G_MisValue, G_MisValue, G_MisValue, G_MisValue, XlSaveAsAccessMode.xlExclusive, G_MisValue, G_MisValue, G_MisValue, G_MisValue, G_MisValue);
+                excelApp.AlertBeforeOverwriting = false;
+            }
+            finally
+            {
+                // The sheet and the workbook are released before Quit, and the application object
+                // last, so that no COM reference still holds the process open, also when saving fails.
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(workSheet);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(workBook);
+                excelApp.Quit();
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                System.GC.Collect();
+                ExcelHelper.Kill(hwnd);
+            }
         }
 
         /// <summary>
