@@ -1,7 +1,6 @@
 using GARLEZO.CALMERIX.SAD_RTM.DB.SQLite;
 using GARLEZO.CALMERIX.SAD_RTM.GlobalHelper;
 using System;
-using static GARLEZO.CALMERIX.SAD_RTM.DB.SQLite.SpDetModelDB_DAL_SQLite;
 
 namespace GARLEZO.CALMERIX.SAD_RTM.DB
 {

@@ -30,9 +30,6 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         /// </summary>
         static DbHelperSQLite()
         {
-            G_FilePath = string.Empty;
-            G_ConnectionString = string.Empty;
-
             G_FilePath = $"{CommonHelper.G_ConfigPathRoot}SAD_RTM_MeasureData.sqlite";
             G_ConnectionString = $"Data Source={G_FilePath};Version=3;";
         }
@@ -127,8 +124,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                     try
                     {
                         connection.Open();
-                        int rows = cmd.ExecuteNonQuery();
-                        return rows;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (SQLiteException)
                     {
@@ -198,8 +194,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                 try
                 {
                     connection.Open();
-                    int rows = cmd.ExecuteNonQuery();
-                    return rows;
+                    return cmd.ExecuteNonQuery();
                 }
                 finally
                 {
@@ -227,8 +222,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                 try
                 {
                     connection.Open();
-                    int rows = cmd.ExecuteNonQuery();
-                    return rows;
+                    return cmd.ExecuteNonQuery();
                 }
                 finally
                 {
@@ -266,7 +260,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                     }
                     catch
                     {
-                        { connection.Close(); }
+                        connection.Close();
                     }
                 }
             }
@@ -286,8 +280,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
             try
             {
                 connection.Open();
-                SQLiteDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                return myReader;
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {
@@ -371,7 +364,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                             string cmdText = myDE.Key.ToString();
                             SQLiteParameter[] cmdParms = (SQLiteParameter[])myDE.Value;
                             PrepareCommand(cmd, conn, trans, cmdText, cmdParms);
-                            int val = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
                             // The same command is reused for every statement. Clearing the
                             // parameters keeps one statement's parameters from being bound to the
                             // next.
@@ -393,7 +386,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         /// Runs the statements in list order inside one transaction. Any exception rolls back all
         /// of them and returns false.
         /// </summary>
-        public static bool ExecuteSqlTran(List<Tuple<string, SQLiteParameter[]>> stringSQLTupe_List)
+        public static bool ExecuteSqlTran(List<Tuple<string, SQLiteParameter[]>> stringSQLTuple_List)
         {
             using (SQLiteConnection conn = new SQLiteConnection(G_ConnectionString))
             {
@@ -404,12 +397,12 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                     try
                     {
                         //循环
-                        foreach (var tupe in stringSQLTupe_List)
+                        foreach (var tuple in stringSQLTuple_List)
                         {
-                            string cmdText = tupe.Item1;
-                            SQLiteParameter[] cmdParms = tupe.Item2;
+                            string cmdText = tuple.Item1;
+                            SQLiteParameter[] cmdParms = tuple.Item2;
                             PrepareCommand(cmd, conn, trans, cmdText, cmdParms);
-                            int val = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
                             // Clears the parameters before the next statement reuses this command.
                             cmd.Parameters.Clear();
                         }

@@ -39,7 +39,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
             if (!File.Exists(DbHelperSQLite.G_FilePath))
                 SQLiteConnection.CreateFile(DbHelperSQLite.G_FilePath);
 
-            string creatTB = @"CREATE TABLE SpDetection_Model_DB_TB ([Id] integer PRIMARY KEY autoincrement,
+            string createTB = @"CREATE TABLE SpDetection_Model_DB_TB ([Id] integer PRIMARY KEY autoincrement,
                                                                                     [ProductId] varchar(50) NOT NULL,
                                                                                     [QRCode] varchar(50) NOT NULL,
                                                                                     [DisplayName] varchar(50) NOT NULL,
@@ -74,15 +74,15 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
                                                                                     [ErrorMesg] varchar(50) NOT NULL,
                                                                                     [DetTime] DateTime DEFAULT NULL,
                                                                                     [CreateTime] TIMESTAMP default (datetime('now', 'localtime')));";
-            DbHelperSQLite.ExecuteSql(creatTB);
+            DbHelperSQLite.ExecuteSql(createTB);
         }
         #endregion
 
         #region 插入数据
-        private Tuple<string, SQLiteParameter[]> GetAddSQLTupe(SpDetection_Model_DB model)
+        private Tuple<string, SQLiteParameter[]> GetAddSQLTuple(SpDetection_Model_DB model)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append($"insert into SpDetection_Model_DB_TB({filedTB}) values (");
+            strSql.Append($"insert into SpDetection_Model_DB_TB({fieldTB}) values (");
             strSql.Append(@"@ProductId, @QRCode, @DisplayName, @ProductGuid, @GroupGuid, 
                                     @Color_L_Enable, @Color_L_Actual, @Color_L_Stand, @Color_L_TolUpper, @Color_L_TolLow, 
                                     @Color_A_Enable, @Color_A_Actual, @Color_A_Stand, @Color_A_TolUpper, @Color_A_TolLow, 
@@ -135,16 +135,8 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         }
         public bool Add(SpDetection_Model_DB model)
         {
-            Tuple<string, SQLiteParameter[]> tupe = GetAddSQLTupe(model);
-            object obj = DbHelperSQLite.ExecuteSql(tupe.Item1, tupe.Item2);
-            if (obj == null )
-            {
-                return false;
-            }
-            else
-            {
-                return Convert.ToInt32(obj) == 1;
-            }
+            Tuple<string, SQLiteParameter[]> tuple = GetAddSQLTuple(model);
+            return DbHelperSQLite.ExecuteSql(tuple.Item1, tuple.Item2) == 1;
         }
         public bool AddRange(List<SpDetection_Model_DB> modelList)
         {
@@ -157,15 +149,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         public bool Delete(string productId)
         {
             string strSql = "delete from SpDetection_Model_DB_TB where ProductId = @ProductId";
-            object obj = DbHelperSQLite.ExecuteSql(strSql, new SQLiteParameter[] { new SQLiteParameter("@ProductId", DbType.String, 50) { Value = productId } });
-            if (obj == null )
-            {
-                return false;
-            }
-            else
-            {
-                return Convert.ToInt32(obj) > 0;
-            }
+            return DbHelperSQLite.ExecuteSql(strSql, new SQLiteParameter[] { new SQLiteParameter("@ProductId", DbType.String, 50) { Value = productId } }) > 0;
         }
         #endregion
 
@@ -179,7 +163,7 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         public DataSet GetList(string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append($"select {filedTB},CreateTime ");
+            strSql.Append($"select {fieldTB},CreateTime ");
 
             strSql.Append(" FROM SpDetection_Model_DB_TB ");
             if (strWhere.Trim() != "")
@@ -191,9 +175,9 @@ namespace GARLEZO.CALMERIX.SAD_RTM.DB.SQLite
         #endregion
         public DataSet GetList(int limitCount)
         {
-            return DbHelperSQLite.Query(string.Format("select {0},CreateTime from (select * from SpDetection_Model_DB_TB order by Id DESC limit {1}) ORDER BY DetTime", filedTB, limitCount));
+            return DbHelperSQLite.Query(string.Format("select {0},CreateTime from (select * from SpDetection_Model_DB_TB order by Id DESC limit {1}) ORDER BY DetTime", fieldTB, limitCount));
         }
-        string filedTB = @"ProductId, QRCode, DisplayName, ProductGuid, GroupGuid, 
+        string fieldTB = @"ProductId, QRCode, DisplayName, ProductGuid, GroupGuid, 
                                     Color_L_Enable, Color_L_Actual, Color_L_Stand, Color_L_TolUpper, Color_L_TolLow, 
                                     Color_A_Enable, Color_A_Actual, Color_A_Stand, Color_A_TolUpper, Color_A_TolLow, 
                                     Color_B_Enable, Color_B_Actual, Color_B_Stand, Color_B_TolUpper, Color_B_TolLow, 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using static GARLEZO.CALMERIX.SAD_RTM.DB.SQLite.SpDetModelDB_DAL_SQLite;
 
 namespace GARLEZO.CALMERIX.SAD_RTM.DB
 {
