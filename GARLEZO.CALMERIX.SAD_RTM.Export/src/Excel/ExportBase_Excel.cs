@@ -73,14 +73,14 @@ namespace GARLEZO.CALMERIX.SAD_RTM.Export.Excel
         /// <summary>
         /// Merges the range, gives it a border and puts one value into the merged cell.
         /// </summary>
-        protected void MergeCells(Range mergeRange, object objVlaue)
+        protected void MergeCells(Range mergeRange, object objValue)
         {
             // Merging cells that already hold several values would raise a prompt; alerts are
             // turned back on afterwards, whatever they were before.
             mergeRange.Application.DisplayAlerts = false;
-            mergeRange.Merge(System.Reflection.Missing.Value);
+            mergeRange.Merge(G_MisValue);
             mergeRange.Borders.LineStyle = 1;
-            mergeRange.Value2 = objVlaue;
+            mergeRange.Value2 = objValue;
             mergeRange.Application.DisplayAlerts = true;
         }
     }
